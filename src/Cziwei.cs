@@ -32,7 +32,7 @@ namespace dalsaria
         private void vatInit()
         {
             // The template path is relative, so it resolves against the process working directory.
-            filepath = @"template\ziwei\source.docx";
+            filepath = @"template/ziwei/source.docx";
             // This default output path is replaced by dstFileName when dataExport runs.
             destinationPath = @"E:\ziwei\dest.docx";
 
