@@ -480,13 +480,14 @@ namespace dalsaria
             firstYearId = HoroscopeUtil.getInternalYearIdx(bornEarthlyBranch);
             if (gender)
             {
-                // Males and females offset the annual palace in opposite directions from
-                // firstYearId (+11 against +1, modulo 12).
+                // assignAnnual counts forward from firstYearId for males and backward for
+                // females, so either way this is the palace whose internalYear is virtualAge
+                // modulo 12.
                 annual_palace_id = (virtualAge % 12 + firstYearId + 11) % 12;
             }
             else
             {
-                annual_palace_id = (virtualAge % 12 + firstYearId + 1) % 12;
+                annual_palace_id = (13 + firstYearId - virtualAge % 12) % 12;
             }
 
             // ageLuck is read by assignTenthYear, assignPeryear and infoContentFunc, so it must be

@@ -564,10 +564,10 @@ namespace dalsaria
             // becomes 9 and 9 becomes 6.
             val[15] = val[14] < 6 ? val[14] : 15 - val[14];
 
-            // Month 0 maps to 11, making d1 range over 0 to 11. The division by 2 then floors into
-            // pairs, which Convert.ToInt32 rounds half to even: 5.5 becomes 6.
+            // Month 0 maps to 11, making d1 range over 0 to 11. The division by 2 is floored, so
+            // the months go in pairs: d1 4 and 5 both give 2.
             d1 = (monthBranch + 11) % 12f;
-            val[16] = (7 + Convert.ToInt32(Math.Floor(d1) / 2d) * 2) % 12;
+            val[16] = (7 + Convert.ToInt32(Math.Floor(d1 / 2d)) * 2) % 12;
             // With month 3 this gives 27 % 12 = 3. Each month after that moves back two houses.
             // Month 0 gives 33 % 12 = 9.
             val[17] = (27 - (monthBranch - 3) * 2) % 12;
