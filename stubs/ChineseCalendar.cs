@@ -42,6 +42,8 @@ namespace HelloCsharp.Utilities
 
         private DateTime date;
         private int year;
+        // The lunar year's index in the sixty cycle, 0 being 甲子.
+        private int yearIdx;
         private int month;
         private int day;
         private bool isLeapMonth;
@@ -50,6 +52,7 @@ namespace HelloCsharp.Utilities
         {
             date = dt;
             year = lunisolar.GetYear(dt);
+            yearIdx = lunisolar.GetSexagenaryYear(dt) - 1;
             day = lunisolar.GetDayOfMonth(dt);
             // GetMonth counts a leap month as a month of its own; the leap month keeps the number
             // of the month it repeats.
@@ -142,7 +145,7 @@ namespace HelloCsharp.Utilities
                 {
                     dayName = "三十";
                 }
-                return sixty(lunisolar.GetSexagenaryYear(date) - 1) + "年" + (isLeapMonth ? "閏" : "") + monthNames[month - 1] + "月" + dayName;
+                return sixty(yearIdx) + "年" + (isLeapMonth ? "閏" : "") + monthNames[month - 1] + "月" + dayName;
             }
         }
 
@@ -158,12 +161,16 @@ namespace HelloCsharp.Utilities
 
         public string AnimalString
         {
-            get { return animals[(lunisolar.GetSexagenaryYear(date) - 1) % 12].ToString(); }
+            get { return animals[yearIdx % 12].ToString(); }
         }
 
         public string ChineseTwentyFourDay
         {
-            get { return termOn(date) < 0 ? "" : terms[termOn(date)]; }
+            get
+            {
+                int term = termOn(date);
+                return term < 0 ? "" : terms[term];
+            }
         }
 
         public string ChineseTwentyFourPrevDay
@@ -197,7 +204,7 @@ namespace HelloCsharp.Utilities
                 int yearStem = (termYear + 6) % 10;
                 string monthName = stems[(yearStem * 2 + 2 + m) % 10].ToString() + branches[(2 + m) % 12];
                 int dayIdx = mod(10 + (date.Date - ganZhiDay).Days, 60);
-                return sixty(lunisolar.GetSexagenaryYear(date) - 1) + "年" + monthName + "月" + sixty(dayIdx) + "日";
+                return sixty(yearIdx) + "年" + monthName + "月" + sixty(dayIdx) + "日";
             }
         }
 
@@ -235,11 +242,13 @@ namespace HelloCsharp.Utilities
         private string nearestTerm(int step)
         {
             DateTime d = date.Date.AddDays(step);
-            while (termOn(d) < 0)
+            int term = termOn(d);
+            while (term < 0)
             {
                 d = d.AddDays(step);
+                term = termOn(d);
             }
-            return terms[termOn(d)] + " " + solarString(d);
+            return terms[term] + " " + solarString(d);
         }
 
         // The term whose multiple of 15 degrees the sun crosses during the day, else -1.
