@@ -181,8 +181,8 @@ namespace dalsaria
 
         /// <summary>
         /// Replaces every "[$key$]" in the raw part XML with the value for that key. A placeholder
-        /// that Word has split across runs is not matched. Values are inserted unescaped, so a
-        /// value containing &lt; or &amp; changes the XML.
+        /// that Word has split across runs is not matched. Values are escaped for XML, so a
+        /// value containing &lt; or &amp; stays text.
         /// </summary>
         public static void parse(OpenXmlPart oxp, Dictionary<string, string> dct)
         {
@@ -194,7 +194,7 @@ namespace dalsaria
 
             foreach (string key in dct.Keys)
             {
-                docstr = docstr.Replace("[$" + key + "$]", dct[key]);
+                docstr = docstr.Replace("[$" + key + "$]", System.Security.SecurityElement.Escape(dct[key]));
             }
 
             // FileMode.Create truncates the part stream, so the new text replaces the old content

@@ -17,6 +17,17 @@ namespace Ziwei.Tests
             }
         }
 
+        [Theory]
+        [InlineData(1989, "武曲祿．貪狼權．天梁科．文曲忌")]
+        [InlineData(1991, "巨門祿．太陽權．文曲科．文昌忌")]
+        public void jiAndXinYearsTransformTheirWritingStarsIntoJi(int yyyy, string fourTransforms)
+        {
+            Cziwei ziwei = new Cziwei();
+            ziwei.calLunaDate("王小明", yyyy, 5, 30, 0, 0, 30);
+
+            Assert.Equal(fourTransforms, ziwei.Horoscope.dataObject["Cont5"]);
+        }
+
         [Fact]
         public void annualPalaceHoldsTheVirtualAgeForEitherGender()
         {
