@@ -50,7 +50,7 @@ namespace dalsaria
         /// Kept in the same order as EARTHLY_BRANCH, so the same index gives a branch and its
         /// animal (1 gives 子 and 鼠).
         /// </summary>
-        public static string[] born_Smile = new string[12]
+        public static string[] ZODIAC_ANIMAL = new string[12]
         {
             "豬",
             "鼠",

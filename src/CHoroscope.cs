@@ -494,10 +494,10 @@ namespace dalsaria
             // set before caculate is called.
             assignPeriod();
             assignAnnual();
-            assignFlueYear();
+            assignFlowYear();
             // Order matters here. assignStars must run before assignGoodBad and
             // assignheavenklyStemfourTrans, because both read the star lists. assignPeriod must
-            // run before assignTenthYear, which reads periodIdx. assignFlueYear must run before
+            // run before assignTenthYear, which reads periodIdx. assignFlowYear must run before
             // assignPeryear, which reads flowYear.
             assignStars();
             assignGoodBad();
@@ -662,12 +662,11 @@ namespace dalsaria
 
         public void assignAnnual()
         {
-            int main_annua_l_palace_idx = firstYearId;
             if (gender)
             {
                 for (int i = 0; i < palace.Count; i++)
                 {
-                    palace[(main_annua_l_palace_idx + i) % 12].setInternalYear(i + 1);
+                    palace[(firstYearId + i) % 12].setInternalYear(i + 1);
                 }
             }
             else
@@ -675,12 +674,12 @@ namespace dalsaria
                 //set flowing age 
                 for (int i = 0; i < palace.Count; i++)
                 {
-                    palace[(12 + main_annua_l_palace_idx - i) % 12].setInternalYear(i + 1);
+                    palace[(12 + firstYearId - i) % 12].setInternalYear(i + 1);
                 }
             }
         }
 
-        public void assignFlueYear()
+        public void assignFlowYear()
         {
             int tt = bornEarthlyBranch;
             for (int i = 0; i < palace.Count; i++)
@@ -880,7 +879,7 @@ namespace dalsaria
             dataObject["Cont5"] = string.Format("{0}", cont);
             //五行局
             cont = HoroscopeUtil.getFiveElementNOString(five_elem_no);
-            cont = cont + "．生肖" + CDictionary.born_Smile[bornEarthlyBranch];
+            cont = cont + "．生肖" + CDictionary.ZODIAC_ANIMAL[bornEarthlyBranch];
             dataObject["Cont6"] = string.Format("{0}", cont);//命局 insert
             //年齡
             int tempyr = virtualAge - ageLuck;

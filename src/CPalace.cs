@@ -167,11 +167,11 @@ namespace dalsaria
 
         public CPalace()
         {
-            vatInit();
+            varInit();
         }
 
 
-        private void vatInit()
+        private void varInit()
         {
             _name = "";
             // A stem or branch of -1 marks a palace not yet placed; any real index assigned later
@@ -326,7 +326,7 @@ namespace dalsaria
         /// Returns the source index paired with the first transform star, and throws when the list
         /// is empty.
         /// </summary>
-        public int stringgetTransformStarIdx()
+        public int getTransformStarIdx()
         {
             return _transformStarIdx[0];
         }

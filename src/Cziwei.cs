@@ -24,12 +24,12 @@ namespace dalsaria
         }
         public Cziwei()
         {
-            vatInit();
+            varInit();
         }
         ~Cziwei()
         {
         }
-        private void vatInit()
+        private void varInit()
         {
             // The template path is relative, so it resolves against the process working directory.
             filepath = @"template/ziwei/source.docx";
