@@ -216,7 +216,7 @@ namespace dalsaria
                 key = "earthlyBranch" + num;
                 // Key number i shows branch (i+2)%12, so key 1 holds branch 3, matching the slot
                 // mapping in transPalaceToHTML.
-                int pos = (Convert.ToInt16(num) + 2) % 12;
+                int pos = (i + 2) % 12;
                 dataObject.Add(key, CDictionary.EARTHLY_BRANCH[pos]);
             }
             for (int i = 1; i <= 12; i++)
@@ -387,7 +387,7 @@ namespace dalsaria
         /// </summary>
         public void calVirtualge()
         {
-            virtualAge = Convert.ToInt32(today.ToString("yyyy")) - lunarBirth[0] + 1;
+            virtualAge = today.Year - lunarBirth[0] + 1;
         }
 
         public void caculate()
@@ -415,12 +415,12 @@ namespace dalsaria
                 sborGen += "女";
             }
             // cal year of heaven and earth
-            heavenly_stem = (Convert.ToInt32(today.ToString("yyyy")) - 1893) % 10;
-            earthly_branch = (Convert.ToInt32(today.ToString("yyyy")) - 1893 + 6) % 12;
+            heavenly_stem = (today.Year - 1893) % 10;
+            earthly_branch = (today.Year - 1893 + 6) % 12;
 
             // Virtual age counts the birth year as 1 and ignores the birth date. Born 1986 and
             // viewed in 2018 gives 33.
-            virtualAge = Convert.ToInt32(today.ToString("yyyy")) - lunarBirth[0] + 1;
+            virtualAge = today.Year - lunarBirth[0] + 1;
             // cal main and body palace
             main_palace_idx = (12 + bornMonth + 2 - bornHour + 1) % 12;//生地支命主--命盤
             body_palace_idx = (bornMonth + 2 + bornHour - 1) % 12;//生地支身主--命盤
@@ -435,9 +435,8 @@ namespace dalsaria
             {
                 internalStar = CDictionary.INNATE_MASTER[(13 - main_palace_idx) % 12];
             }
-            // The branch is folded into the six entries of the table. The outer %6 leaves the
-            // result unchanged.
-            externalStar = CDictionary.ACQUIRED_MASTER[(5 + bornEarthlyBranch) % 6 % 6];
+            // The branch is folded into the six entries of the table.
+            externalStar = CDictionary.ACQUIRED_MASTER[(5 + bornEarthlyBranch) % 6];
             //rotation counterclockwise
             int first_2month_heavenklyStem = HoroscopeUtil.getFirstMonthHeavenlyStemId(bornHeavenlyStem);//第一個月 天干
 
@@ -605,7 +604,6 @@ namespace dalsaria
                 for (int j = 0; j < palace[i].primaryStar.Count; j++)
                 {
                     string p = palace[i].primaryStar[j];
-                    bool match = false;
                     for (int k = 0; k < fourTrans.Length; k++)
                     {
                         if (p == fourTrans[k])
@@ -634,7 +632,6 @@ namespace dalsaria
         public void assignPeriod()
         {
             int t = bornHeavenlyStem % 2; //0:陰年 1:陽年
-            int palaceIdx = 0;
             // Yang-year males and yin-year females assign decades clockwise from the main palace;
             // the other two cases go counterclockwise. Decade starts are i*10 plus the
             // five-element number, so 4 gives 4, 14, ... 114.
@@ -681,10 +678,9 @@ namespace dalsaria
 
         public void assignFlowYear()
         {
-            int tt = bornEarthlyBranch;
             for (int i = 0; i < palace.Count; i++)
             {
-                palace[(tt + i) % 12].flowYear = (i + 1);
+                palace[(bornEarthlyBranch + i) % 12].flowYear = (i + 1);
             }
         }
 
@@ -716,10 +712,9 @@ namespace dalsaria
             palace[(index + 10) % 12].addPrimaryStar(CDictionary.PRIMARY_STAR[(int)PSTAR_INDEX.SHOOTING_STAR]);
 
             int cofferLO = HoroscopeUtil.getCofferLocation(bornHeavenlyStem);
-            int[] tt = new int[2];
             // Month positions passed to the helper are offset by 2, as is done for the secondary
             // stars below.
-            tt = HoroscopeUtil.getAssistantStarLocation(bornMonth + 2);
+            int[] tt = HoroscopeUtil.getAssistantStarLocation(bornMonth + 2);
             palace[tt[0]].addNiceStar(CDictionary.NICE_STAR[(int)NSTAR_INDEX.LEFT_ASSIST]);
             palace[tt[1]].addNiceStar(CDictionary.NICE_STAR[(int)NSTAR_INDEX.RIGHT_ASSIT]);
             tt = HoroscopeUtil.getLiteratureStarLocation(bornHour);
@@ -727,10 +722,9 @@ namespace dalsaria
             palace[tt[1]].addNiceStar(CDictionary.NICE_STAR[(int)NSTAR_INDEX.KITCHEN]);
 
             //次星放置
-            int[] sStarL = new int[CDictionary.SECONDARY_STAR.Length];
             // The returned array must hold one valid palace index for every entry of
             // SECONDARY_STAR. Each entry is placed in its palace in table order.
-            sStarL = HoroscopeUtil.getSecondaryStarLocation(main_palace_idx, body_palace_idx, bornHeavenlyStem, bornEarthlyBranch, (bornMonth) + 2, lunarBirth[2], bornHour);
+            int[] sStarL = HoroscopeUtil.getSecondaryStarLocation(main_palace_idx, body_palace_idx, bornHeavenlyStem, bornEarthlyBranch, bornMonth + 2, lunarBirth[2], bornHour);
 
             for (int i = 0; i < CDictionary.SECONDARY_STAR.Length; i++)
             {
@@ -854,7 +848,7 @@ namespace dalsaria
             // to ten stems.
             z = (z + ((bornHour - 1 + 12) % 12)) % 10;
             cont = cont + string.Format("{0}{1}時", CDictionary.HEAVENLY_STEM[z], CDictionary.EARTHLY_BRANCH[bornHour]);
-            dataObject["Cont4"] = string.Format("{0}", cont);
+            dataObject["Cont4"] = cont;
             //天千四化
             cont = "";
             for (int i = 0; i < 4; i++)
@@ -876,21 +870,21 @@ namespace dalsaria
             }
             // Drops the trailing separator left after the fourth star.
             cont = cont.Substring(0, cont.Length - 1);
-            dataObject["Cont5"] = string.Format("{0}", cont);
+            dataObject["Cont5"] = cont;
             //五行局
             cont = HoroscopeUtil.getFiveElementNOString(five_elem_no);
             cont = cont + "．生肖" + CDictionary.ZODIAC_ANIMAL[bornEarthlyBranch];
-            dataObject["Cont6"] = string.Format("{0}", cont);//命局 insert
+            dataObject["Cont6"] = cont;//命局 insert
             //年齡
             int tempyr = virtualAge - ageLuck;
             // Turns ageLuck back into a calendar year. With virtualAge 33 and ageLuck 30, the
             // result is the current year minus 3.
-            int newyr = Convert.ToInt32(DateTime.Now.ToString("yyyy")) - tempyr;
+            int newyr = DateTime.Now.Year - tempyr;
             dataObject["Cont7"] = string.Format("測算{0}歲流命 / {1} 年", ageLuck, newyr);
 
             dataObject["Cont8"] = "";
-            dataObject["Cont9"] = string.Format("    示例工作室 提供");
-            dataObject["Cont10"] = string.Format("");
+            dataObject["Cont9"] = "    示例工作室 提供";
+            dataObject["Cont10"] = "";
         }
 
         /// <summary>
@@ -1023,7 +1017,6 @@ namespace dalsaria
             }
             dataObject[key] = value;
             //測算流年
-            int time = (bornEarthlyBranch - 3);
             peroid = palace.flowYear;
 
             key = "internalYear" + num;

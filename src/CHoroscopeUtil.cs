@@ -208,12 +208,11 @@ namespace dalsaria
             // is 20.
             int offset = (five_elem_no - (chineseBirth[2] % five_elem_no)) % five_elem_no;
             // Raised day divided by the element number gives a whole count. Example: (17 + 3) / 5
-            // = 4. The Floor wraps a value that is already whole, so the int division does the
-            // real work.
-            int val = Convert.ToInt32(Math.Floor(Convert.ToDouble(chineseBirth[2] + offset)) / five_elem_no);
+            // = 4.
+            int val = (chineseBirth[2] + offset) / five_elem_no;
             // An even offset moves forward from index 2 by count plus offset; an odd offset moves
             // backward. Example: offset 3 is odd, so (14 + 4 - 3) % 12 = 3.
-            if ((offset % 2 == 0))
+            if (offset % 2 == 0)
             {
                 // Offset 0 happens when the day is already a multiple. Example: day 10, element 2
                 // gives (2 + 5 + 0) % 12 = 7.
@@ -319,10 +318,8 @@ namespace dalsaria
         //--------------------------------------------------------------------------------------------
         public int[] getVIPStarLocation(int stem)
         {
-            // The empty array is replaced at once. Stems not listed leave both entries at 0.
-            int[] val = { };
-
-            val = new int[2];
+            // Stems not listed leave both entries at 0.
+            int[] val = new int[2];
             switch (stem)
             {
                 case 1:
@@ -366,9 +363,8 @@ namespace dalsaria
         //--------------------------------------------------------------------------------------------
         public int[] getFlameStarLocation(int branch, int hour)
         {
-            int[] val = { };
+            int[] val = new int[2];
             int val1 = 0;
-            val = new int[2];
 
             switch (branch)
             {
