@@ -175,8 +175,7 @@ namespace dalsaria
                 parse(wpd.MainDocumentPart, dct);
             }
 
-            byte[] result = File.ReadAllBytes(tempFile);
-            return result;
+            return File.ReadAllBytes(tempFile);
         }
 
         /// <summary>
@@ -199,14 +198,9 @@ namespace dalsaria
 
             // FileMode.Create truncates the part stream, so the new text replaces the old content
             // instead of overwriting it only partway.
-            StreamWriter sw = new StreamWriter(oxp.GetStream(FileMode.Create));
-            try
+            using (StreamWriter sw = new StreamWriter(oxp.GetStream(FileMode.Create)))
             {
                 sw.Write(docstr);
-            }
-            finally
-            {
-                if (sw != null) ((IDisposable)sw).Dispose();
             }
         }
     }
