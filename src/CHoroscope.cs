@@ -513,7 +513,7 @@ namespace dalsaria
         {
             // Stars are visited in PRIMARY_STAR order, so a palace's goodbad list follows table
             // order, not the order the stars were added. A palace with no primary star receives
-            // one blank for every entry in PRIMARY_STAR. Star 10 always gets a blank instead of a
+            // one blank for every entry in PRIMARY_STAR. 天相 always gets a blank instead of a
             // table rating.
             for (int j = 0; j < CDictionary.PRIMARY_STAR.Length; j++)
             {
@@ -524,7 +524,7 @@ namespace dalsaria
                     {
                         if (palace[i].primaryStar.Contains(p))
                         {
-                            if (j != 10)
+                            if (j != (int)PSTAR_INDEX.MISS)
                             {
                                 int r = palace[i].earthlyBranch;
                                 // The brightness table is indexed by palace branch and star
@@ -857,13 +857,13 @@ namespace dalsaria
                 string star = "";
                 // Transform indexes below 14 name primary stars. Higher ones are shifted down by
                 // 14 into NICE_STAR.
-                if (hsi < 14)
+                if (hsi < CDictionary.PRIMARY_STAR.Length)
                 {
                     star = CDictionary.PRIMARY_STAR[hsi];
                 }
                 else
                 {
-                    hsi = hsi - 14;
+                    hsi = hsi - CDictionary.PRIMARY_STAR.Length;
                     star = CDictionary.NICE_STAR[hsi];
                 }
                 cont = cont + star + CDictionary.TRANSFORM_STAR[i] + "．";
@@ -1046,7 +1046,7 @@ namespace dalsaria
             for (int j = 0; j < palace.transformStarIdx.Count; j++)
             {
 
-                if (palace.transformStarIdx[j] < 4)
+                if (palace.transformStarIdx[j] < (int)FOUR_TRANS_INDEX.NA)
                 {
                     value += CDictionary.TRANSFORM_STAR[palace.transformStarIdx[j]];
                 }
@@ -1077,7 +1077,7 @@ namespace dalsaria
                 if (j < tgc)
                 {
                     int k = palace.tgStarIdx[j];
-                    if (k < 4)
+                    if (k < (int)FOUR_TRANS_INDEX.NA)
                     {
                         value += CDictionary.TRANSFORM_STAR[k];
                     }

@@ -464,7 +464,7 @@ namespace dalsaria
         //--------------------------------------------------------------------------------------------
         public int[] getSecondaryStarLocation(int main_idx, int body_idx, int stem, int branch, int monthBranch, int day, int hour)
         {
-            int[] val = new int[29];  //值為宮別起始 index
+            int[] val = new int[CDictionary.SECONDARY_STAR.Length];  //值為宮別起始 index
             double d1 = 0;            //為了配合 php
 
             // The month is reduced to 0 to 11 first, so month 12 behaves like 0 in every
@@ -699,13 +699,13 @@ namespace dalsaria
             {
                 // Indices below 14 point into PRIMARY_STAR. Higher ones are shifted down by 14
                 // into NICE_STAR.
-                if (CDictionary.TRANSFORM_INDEX[stem, i] < 14)
+                if (CDictionary.TRANSFORM_INDEX[stem, i] < CDictionary.PRIMARY_STAR.Length)
                 {
                     val[i] = CDictionary.PRIMARY_STAR[CDictionary.TRANSFORM_INDEX[stem, i]];
                 }
                 else
                 { //吉星以外的星曜列表
-                    val[i] = CDictionary.NICE_STAR[CDictionary.TRANSFORM_INDEX[stem, i] - 14];
+                    val[i] = CDictionary.NICE_STAR[CDictionary.TRANSFORM_INDEX[stem, i] - CDictionary.PRIMARY_STAR.Length];
                 }
             }
             return val;
